@@ -1,14 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using DG.Tweening;
-using PinkAlien.ActionCameraController;
 using Velnotia;
 using Velnotia.Notifications;
-using UnityEngine.Purchasing;
-using Velnotia.Achievements;
 using TMPro;
-using Velnotia.ParamSystem;
 
 
 namespace Velnotia.UI

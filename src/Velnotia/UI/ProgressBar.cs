@@ -4,7 +4,6 @@ using System.Collections;
 using Velnotia.Core;
 using UltimateSurvival;
 using System;
-using DG.Tweening;
 
 
 namespace Velnotia.UI
@@ -74,18 +73,18 @@ namespace Velnotia.UI
 		#region LOGIC
 
 		/// <summary>
-		/// The loop runs for about one second of real frames whatever fillTime is.
+		/// The bar fills over fillTime seconds of frames, then the callback runs.
 		/// </summary>
 		IEnumerator C_FillProgress( float fillTime)
 		{
 			float timePassed = 0;
-			// Step is fixed from the first frame's deltaTime, e.g. fillTime 2 at 0.02 s gives 0.04
-			// per frame.
-			float step = fillTime * Time.deltaTime;
+			// Step is the share of fillTime that one frame takes, e.g. fillTime 2 at 0.02 s gives
+			// 0.01 per frame.
+			float step = Time.deltaTime / fillTime;
 
 			float animationValue = 0f;
 
-			while( timePassed <= 1f)
+			while( timePassed < fillTime)
 			{
 				animationValue += step;
 				timePassed += Time.deltaTime;

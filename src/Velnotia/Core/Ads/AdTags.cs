@@ -1,0 +1,8 @@
+namespace Velnotia.Core.Ads
+{
+    public enum AdTags
+    {
+        DailyReward,
+        RandomGift
+    }
+}

@@ -21,6 +21,7 @@ public static partial class Program
 {
     const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
     const float AnimationTime = 0.5f;
+    const float GiftFallTime = 5f;
     public static readonly Dictionary<string, Context> Contexts = new Dictionary<string, Context>();
 
     static void Main()
@@ -43,6 +44,12 @@ public static partial class Program
             }
         }
         Console.WriteLine("> quit");
+        Quit();
+    }
+
+    /// <summary>At quit: OnApplicationQuit to the scene, Deactivate to each context.</summary>
+    public static void Quit()
+    {
         Host.Quit();
         foreach (var context in Contexts.Values) context.Deactivate();
     }

@@ -4,7 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Assets.Scripts.MVVM.Contexts;
 using Assets.Scripts.Notifications;
+using Assets.Scripts.RandomGift;
 using UnityEngine;
 using Velnotia;
 
@@ -44,6 +46,8 @@ public static partial class Program
         foreach (var root in Host.Roots.ToList()) root.gameObject.SetActive(true);
 
         Contexts["Notification"] = new NotificationContext();
+        Contexts["DailyReward"] = new DailyRewardContext();
+        Contexts["RandomGift"] = new RandomGiftContext();
         foreach (var context in Contexts) Watch(context.Value, context.Key);
     }
 
@@ -53,6 +57,17 @@ public static partial class Program
         var notification = context as NotificationContext;
         if (notification != null && property == "IsVisible" && !notification.IsVisible)
             After(AnimationTime, notification.OnHideAnimOver);
+        var dailyReward = context as DailyRewardContext;
+        if (dailyReward != null && property == "IsOpened")
+            After(AnimationTime, dailyReward.OnAnimOver);
+        var gift = context as RandomGiftContext;
+        if (gift != null && property == "IsOpened")
+            After(AnimationTime, gift.AnimOverCmd);
+        if (gift != null && property == "IsGiftFalling" && gift.IsGiftFalling)
+            After(GiftFallTime, () =>
+            {
+                if (gift.IsGiftFalling) gift.OnGiftOverCmd();
+            });
     }
 
     static void DescribeGameComponent(Component component, List<string> parts)

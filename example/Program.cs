@@ -37,6 +37,7 @@ public static partial class Program
             try
             {
                 Run(words);
+                if (words[0] != "show") Host.Frame();
             }
             catch (Exception e)
             {
@@ -231,7 +232,6 @@ public static partial class Program
             if (component is Image) parts.Add("sprite " + ((Image)component).sprite + " fill " + ((Image)component).fillAmount);
             if (component is CanvasGroup) parts.Add("alpha " + ((CanvasGroup)component).alpha);
             if (component is Animator) parts.Add("triggers [" + string.Join(", ", ((Animator)component).Triggers) + "]");
-            DescribeGameComponent(component, parts);
         }
         Console.WriteLine(new string(' ', depth * 2) + string.Join(" ", parts));
         foreach (var child in transform) Show(child, depth + 1);

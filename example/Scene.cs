@@ -1,14 +1,19 @@
 // The scene that Unity would load, built in code: its objects and components with their serialized
 // fields, the prefabs, and the contexts that DataBind's holders would create.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Assets.Scripts.MVVM.Contexts;
 using Assets.Scripts.Notifications;
 using Assets.Scripts.RandomGift;
+using I2.Loc;
+using TMPro;
 using UnityEngine;
+using UnityEngine.UI;
 using Velnotia;
+using Velnotia.Shop;
+using Velnotia.UI.Shop;
+using Velnotia.UI.Shop.Offers;
 
 public static partial class Program
 {
@@ -31,12 +36,66 @@ public static partial class Program
         return target;
     }
 
+    static T Add<T>(string name, GameObject parent) where T : Component
+    {
+        return Make(name, parent.transform, typeof(T)).GetComponent<T>();
+    }
+
+    /// <summary>A window or page that the scene holds closed: hidden by its CanvasGroup.</summary>
+    static GameObject Hidden(GameObject go)
+    {
+        var canvasGroup = go.GetComponent<CanvasGroup>();
+        canvasGroup.alpha = 0f;
+        canvasGroup.interactable = canvasGroup.blocksRaycasts = false;
+        return go;
+    }
+
+    static GameObject InboxItemPrefab()
+    {
+        var item = new GameObject("InboxItem");
+        Host.AddAsset("Prefabs/InboxItem", item);
+        var view = item.AddComponent<InboxItemView>();
+        Set(view, "_icon", Add<Image>("Icon", item));
+        Set(view, "_count", Add<TextMeshProUGUI>("Count", item));
+        Set(view, "_description", Add<TextMeshProUGUI>("Description", item));
+        Set(view, "_inventoryFull", Make("InventoryFull", item.transform, typeof(Animator)));
+        var take = Add<Button>("Take", item);
+        Set(view, "_button", take);
+        Set(view, "_buttonLocalize", Make("Label", take.transform, typeof(TextMeshProUGUI), typeof(Localize)).GetComponent<Localize>());
+        return item;
+    }
+
+    static void BuildShop(GameObject canvas)
+    {
+        Make("ShopController", null, typeof(ShopController));
+        var shop = Hidden(Make("Shop", canvas.transform, typeof(ShopUIController), typeof(CanvasGroup)));
+        var tabs = Make("Tabs", shop.transform);
+        foreach (var category in new[] { ShopCategory.Best, ShopCategory.Inbox })
+        {
+            var tab = Make(category.ToString(), tabs.transform, typeof(Button), typeof(NavigationCategoryItem));
+            tab.GetComponent<Button>().onClick.AddListener(() => ShopUIController.I.Open(category));
+            var badge = Add<TextMeshProUGUI>("Badge", tab);
+            badge.gameObject.SetActive(false);
+            Set(Set(tab.GetComponent<NavigationCategoryItem>(), "_badge", badge.gameObject), "_badgeCount", badge);
+            var page = Make(category + "Page", shop.transform, typeof(CategoryContent), typeof(CanvasGroup));
+            Set(page.GetComponent<CategoryContent>(), "_category", category);
+            if (category != ShopCategory.Best) Hidden(page);
+        }
+        Set(tabs.transform.Find("Best").gameObject.AddComponent<BestItemCategoryItemViewDecorator>(), "m_ChestIcon", (Sprite)"chest");
+        Set(Add<TimedVideoOffer>("FreeOffer", shop.transform.Find("BestPage").gameObject), "_cooldownSeconds", 30f);
+        var inboxPage = shop.transform.Find("InboxPage").gameObject;
+        var emptyLabel = Add<TextMeshProUGUI>("EmptyLabel", inboxPage);
+        emptyLabel.text = "Inbox is empty";
+        Set(Set(Add<InboxItemUIController>("List", inboxPage), "_inboxItemPrefab", InboxItemPrefab()), "_inboxEmptyLabel", emptyLabel);
+    }
+
     public static void BuildScene()
     {
         Contexts.Clear();
         var canvas = Make("Canvas", null);
         var hud = Make("HUD", canvas.transform);
         Make("Toggle", hud.transform, typeof(ToggleButtonUIBehavior));
+        BuildShop(canvas);
 
         var tester = Make("NotificationTester", null, typeof(NotificationTester)).GetComponent<NotificationTester>();
         tester.TextKey = "TestNotificationKey";
@@ -68,9 +127,5 @@ public static partial class Program
             {
                 if (gift.IsGiftFalling) gift.OnGiftOverCmd();
             });
-    }
-
-    static void DescribeGameComponent(Component component, List<string> parts)
-    {
     }
 }

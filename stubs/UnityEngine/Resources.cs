@@ -47,7 +47,8 @@ namespace UnityEngine
         static Object Load(string path, Type type)
         {
             Object asset;
-            if (Host.Assets.TryGetValue(path, out asset) || Loaded.TryGetValue(path, out asset)) return asset;
+            if ((Host.Assets.TryGetValue(path, out asset) || Loaded.TryGetValue(path, out asset)) && (type == null || type.IsInstanceOfType(asset)))
+                return asset;
             var file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
             if (!File.Exists(file)) return null;
             var text = File.ReadAllText(file);

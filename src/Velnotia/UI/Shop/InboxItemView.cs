@@ -7,6 +7,7 @@ using Velnotia.Localization;
 using Velnotia.Core.AppModel;
 using I2.Loc;
 using Velnotia.Shop;
+using Velnotia.Notifications;
 
 namespace Velnotia.UI.Shop
 {

@@ -1,0 +1,8 @@
+namespace Velnotia.Shop
+{
+    public enum ShopCategory
+    {
+        Best,
+        Inbox
+    }
+}

@@ -1,6 +1,7 @@
 // The scene that Unity would load, built in code: its objects and components with their serialized
 // fields, the prefabs, and the contexts that DataBind's holders would create.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Assets.Scripts.MVVM.Contexts;
@@ -11,7 +12,9 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Velnotia;
+using UltimateSurvival;
 using Velnotia.Shop;
+using Velnotia.UI;
 using Velnotia.UI.Shop;
 using Velnotia.UI.Shop.Offers;
 
@@ -89,6 +92,35 @@ public static partial class Program
         Set(Set(Add<InboxItemUIController>("List", inboxPage), "_inboxItemPrefab", InboxItemPrefab()), "_inboxEmptyLabel", emptyLabel);
     }
 
+    static void BuildHud(GameObject canvas, GameObject hud)
+    {
+        var input = hud.AddComponent<PlayerInputUIController>();
+        var buttons = new Dictionary<string, UnityEngine.Events.UnityAction>
+        {
+            { "Settings", input.OnSettings }, { "Inventory", input.OnOpenInventory }, { "Crafting", input.OnOpenCrafting },
+            { "Shop", input.OnOpenShop }, { "Buildable", input.OnOpenBuildable }
+        };
+        foreach (var button in buttons) Add<Button>(button.Key + "Button", hud).onClick.AddListener(button.Value);
+
+        Hidden(Make("SettingsWindow", canvas.transform, typeof(SettingsUIController), typeof(CanvasGroup)));
+        var windows = Add<WindowsUIConroller>("Windows", canvas);
+        foreach (var window in new[] { "Inventory", "Crafting", "Buildable" })
+            Set(windows, "_" + window.ToLower(), Hidden(Make(window + "Window", canvas.transform, typeof(AbstractUIController), typeof(CanvasGroup))).GetComponent<AbstractUIController>());
+        Set(windows, "_shop", canvas.GetComponentInChildren<ShopUIController>(true));
+
+        var vitals = Add<PlayerVitalSigns>("Vitals", canvas);
+        foreach (var warning in new[] { "Health", "Hunger", "Thirst" })
+        {
+            var go = Make(warning + "Warning", vitals.transform);
+            go.SetActive(false);
+            Set(vitals, "_" + warning.ToLower(), go);
+        }
+
+        var inspector = Hidden(Make("ItemInspector", canvas.transform, typeof(ItemInspectorUIController), typeof(CanvasGroup)));
+        Set(Set(inspector.GetComponent<ItemInspectorUIController>(), "_title", Add<TextMeshProUGUI>("Title", inspector)), "_description", Add<TextMeshProUGUI>("Description", inspector));
+        Make("Player", null, typeof(PlayerEventHandler));
+    }
+
     public static void BuildScene()
     {
         Contexts.Clear();
@@ -96,6 +128,7 @@ public static partial class Program
         var hud = Make("HUD", canvas.transform);
         Make("Toggle", hud.transform, typeof(ToggleButtonUIBehavior));
         BuildShop(canvas);
+        BuildHud(canvas, hud.AddComponent<CanvasGroup>().gameObject);
 
         var tester = Make("NotificationTester", null, typeof(NotificationTester)).GetComponent<NotificationTester>();
         tester.TextKey = "TestNotificationKey";

@@ -1,0 +1,13 @@
+namespace Velnotia.UI
+{
+	public class SettingsUIController : AbstractUIController
+	{
+		public static SettingsUIController I;
+
+
+		void Awake()
+		{
+			I = this;
+		}
+	}
+}

@@ -13,6 +13,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Velnotia;
 using UltimateSurvival;
+using UltimateSurvival.Building;
+using Velnotia.SaveStateSystem;
 using Velnotia.Shop;
 using Velnotia.UI;
 using Velnotia.UI.Shop;
@@ -121,6 +123,24 @@ public static partial class Program
         Make("Player", null, typeof(PlayerEventHandler));
     }
 
+    static void BuildBuildings()
+    {
+        var kinds = new Dictionary<string, Type>
+        {
+            { "Foundation", null }, { "StorageBox", typeof(LootObject) }, { "Campfire", typeof(OneItemInteractable) },
+            { "Furnace", typeof(BurnableItemInteractable) }, { "Workbench", typeof(ConstructableItem) }
+        };
+        foreach (var kind in kinds)
+        {
+            var prefab = new GameObject(kind.Key);
+            Host.AddAsset("Prefabs/" + kind.Key, prefab);
+            Set(prefab.AddComponent<BuildingPiece>(), "m_Name", kind.Key);
+            if (kind.Value != null) prefab.AddComponent(kind.Value);
+        }
+        var holders = new List<BuildingHolder> { Make("Buildings", null, typeof(BuildingHolder)).GetComponent<BuildingHolder>() };
+        Set(Make("SaveSystem", null, typeof(BuildableSaveController)).GetComponent<BuildableSaveController>(), "_holders", holders);
+    }
+
     public static void BuildScene()
     {
         Contexts.Clear();
@@ -129,6 +149,7 @@ public static partial class Program
         Make("Toggle", hud.transform, typeof(ToggleButtonUIBehavior));
         BuildShop(canvas);
         BuildHud(canvas, hud.AddComponent<CanvasGroup>().gameObject);
+        BuildBuildings();
 
         var tester = Make("NotificationTester", null, typeof(NotificationTester)).GetComponent<NotificationTester>();
         tester.TextKey = "TestNotificationKey";

@@ -1,0 +1,13 @@
+namespace Velnotia.SaveStateSystem.Dto
+{
+    public class OneItemDto : BuildablePieceDto
+    {
+        public OneItemDto()
+        {
+        }
+
+        public OneItemDto(BuildablePieceDto piece) : base(piece.objName, piece.position, piece.rotation)
+        {
+        }
+    }
+}

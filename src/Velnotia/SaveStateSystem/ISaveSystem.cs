@@ -1,0 +1,9 @@
+namespace Velnotia.SaveStateSystem
+{
+    public interface ISaveSystem<T>
+    {
+        T TryRestoreState();
+
+        void SaveState();
+    }
+}

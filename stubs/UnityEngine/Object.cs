@@ -210,16 +210,6 @@ namespace UnityEngine
             Host.Awaken(gameObject);
         }
 
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
         public Transform Find(string path)
         {
             var current = this;

@@ -78,10 +78,11 @@ public class CoreTests : SceneTest
         var filled = 0;
         bar.Init(1.5f, 2f, () => filled++);
         Assert.Equal(1f, fill.fillAmount);
+        bar.Init(0.5f, 2f, () => filled++);
 
         bar.StartFill();
         Host.Run(1f);
-        Assert.InRange(fill.fillAmount, 0.45f, 0.55f);
+        Assert.InRange(fill.fillAmount, 0.7f, 0.8f);
         Assert.Equal(0, filled);
         Host.Run(1.1f);
         Assert.InRange(fill.fillAmount, 0.99f, 1.01f);

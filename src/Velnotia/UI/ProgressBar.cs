@@ -73,20 +73,20 @@ namespace Velnotia.UI
 		#region LOGIC
 
 		/// <summary>
-		/// The bar fills over fillTime seconds of frames, then the callback runs.
+		/// The bar fills from its start value to full over fillTime seconds, then the callback runs.
 		/// </summary>
 		IEnumerator C_FillProgress( float fillTime)
 		{
 			float timePassed = 0;
-			// Step is the share of fillTime that one frame takes, e.g. fillTime 2 at 0.02 s gives
-			// 0.01 per frame.
-			float step = Time.deltaTime / fillTime;
+			// Step is the share of the bar left to fill per second, e.g. from 0.5 with fillTime 2
+			// it is 0.25 per second.
+			float step = ( 1f - _progress.fillAmount) / fillTime;
 
-			float animationValue = 0f;
+			float animationValue = _progress.fillAmount;
 
 			while( timePassed < fillTime)
 			{
-				animationValue += step;
+				animationValue += step * Time.deltaTime;
 				timePassed += Time.deltaTime;
 
 				_progress.fillAmount = animationValue;

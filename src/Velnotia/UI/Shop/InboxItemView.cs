@@ -114,13 +114,12 @@ namespace Velnotia.UI.Shop
         }
 
         /// <summary>
-        /// The result is used as true when the item was taken; false plays the inventory-full
-        /// animation.
+        /// When nothing could be added, the inventory-full animation plays.
         /// </summary>
         void OnTakeAction()
         {
-            var isFullInventory = ShopController.I.Take(_currentItem);
-            if (!isFullInventory)
+            var isAdded = ShopController.I.Take(_currentItem);
+            if (!isAdded)
             {
                 Log.Info("OnTakeAction added false");
 

@@ -54,14 +54,12 @@ namespace Velnotia.UI.Shop
             _animator = _inventoryFull.GetComponent<Animator>();
 
             // Text is rebuilt whenever the language changes.
-            LocalizationManager.OnLocalizeEvent += new LocalizationManager.OnLocalizeCallback(this.OnLocalize);
+            LocalizationManager.OnLocalizeEvent += OnLocalize;
         }
 
         void OnDestroy()
         {
-            // A new delegate for the same method still removes the earlier one, since delegate
-            // equality compares target and method.
-            LocalizationManager.OnLocalizeEvent -= new LocalizationManager.OnLocalizeCallback(this.OnLocalize);
+            LocalizationManager.OnLocalizeEvent -= OnLocalize;
         }
 
         /// <summary>

@@ -164,13 +164,13 @@ namespace Assets.Scripts.RandomGift
             RewardItems.Clear();
 
             // An empty Items array would make the modulo below divide by zero.
-            var gx = UnityEngine.Random.Range(0, _data.Items.Length);
+            var startIndex = UnityEngine.Random.Range(0, _data.Items.Length);
 
             for (var j = 0; j < 3; j++)
             {
-                // The three picks wrap around the array. Example: with 5 items and gx = 4, the
-                // indices are 4, 0 and 1. Fewer than 3 items produces repeated entries.
-                var index = (gx + j) % _data.Items.Length;
+                // The three picks wrap around the array. Example: with 5 items and startIndex = 4,
+                // the indices are 4, 0 and 1. Fewer than 3 items produces repeated entries.
+                var index = (startIndex + j) % _data.Items.Length;
                 var item = _data.Items[index];
                 RewardItems.Add(new RandomGiftItemContext
                 {

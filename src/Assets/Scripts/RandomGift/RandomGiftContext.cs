@@ -50,7 +50,7 @@ namespace Assets.Scripts.RandomGift
             set { isErrorProperty.Value = value; }
         }
 
-        private MEC.CoroutineHandle _errorMsgRoutine;
+        private CoroutineHandle _errorMsgRoutine;
 
         private readonly Property<bool> isGiftFallingProperty = new Property<bool>();
 
